@@ -8,7 +8,7 @@ namespace ClaseLogica_CRM
         //http://www.codeproject.com/Articles/33161/Control-USB-Relay-Board-By-VB-NET-FTDI-D2XX-Onlin 
         public FTDI placaFtdi = new FTDI(); //A placa compativel
         private byte[] bytesEnviados = new byte[2];
-        private uint bytesRecibidos = 0;
+        private uint bytesEscritos = 0;
 
         /// <summary>
         /// Inicializa la placa de Relays
@@ -84,7 +84,7 @@ namespace ClaseLogica_CRM
                     System.Console.WriteLine("Nro. Relay Inválido: " + pNroRelay);
                     return retorna;
             }
-            FTDI.FT_STATUS status = placaFtdi.Write(bytesEnviados, 1, ref bytesRecibidos); //ENVIA BYTE AL PUERTO
+            FTDI.FT_STATUS status = placaFtdi.Write(bytesEnviados, 1, ref bytesEscritos); //ENVIA BYTE AL PUERTO
             if (status == FTDI.FT_STATUS.FT_OK)
             {
                 retorna = true;
@@ -119,7 +119,7 @@ namespace ClaseLogica_CRM
                     System.Console.WriteLine("Nro. Relay Inválido: " + pNroRelay);
                     return;
             }
-            placaFtdi.Write(bytesEnviados, 1, ref bytesRecibidos); //ENVIA BYTE AL PUERTO
+            placaFtdi.Write(bytesEnviados, 1, ref bytesEscritos); //ENVIA BYTE AL PUERTO
         }
     }
 }
